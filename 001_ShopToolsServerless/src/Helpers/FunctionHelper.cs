@@ -12,8 +12,8 @@ namespace ShopToolsServerless.Helpers
         {
             try
             {
-                // Always returns true; no connectivity check is done.
-                return true;
+                // True when a network interface other than loopback or tunnel is up.
+                return System.Net.NetworkInformation.NetworkInterface.GetIsNetworkAvailable();
             }
             catch
             {
