@@ -224,8 +224,9 @@ namespace WinUpdate_BRIVOBEX
                         // Combines the path with the rest of the full name to get the full path, including subdirectories in the Zip archive
                         string fullPath = Path.GetFullPath(Path.Combine(pathExtract, entry.FullName));
 
-                        // Checks if the file path belongs in the pathExtract directory
-                        if (!fullPath.StartsWith(pathExtract, StringComparison.OrdinalIgnoreCase))
+                        // Checks if the file path belongs in the pathExtract directory; the separator keeps a
+                        // sibling folder whose name starts with the same text out
+                        if (!fullPath.StartsWith(pathExtract + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase))
                         {
                             throw new IOException("Detected a potential Zip Slip attack! Extraction aborted.");
                         }
