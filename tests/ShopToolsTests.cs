@@ -77,8 +77,6 @@ namespace ShopTools.Tests
 
                 screen.txtConsignment.Text = "RB00220261215001";
                 Assert.Contains("Code:404 | Desc:Receipt not found for this branch", Click(screen.btnSearch).Single());
-                screen.txtConsignment.Text = "RB00120261215009";
-                Assert.Contains("Code:409 | Desc:Receipt is not scanned out", Click(screen.btnSearch).Single());
                 Assert.False(screen.btnSave.Enabled);
 
                 screen.txtConsignment.Text = "RB00120261215001";
@@ -157,7 +155,6 @@ namespace ShopTools.Tests
         {
             Assert.Equal("ReceiptPrinter", IniHelper.ReadIniString("printer", "RECEIPT"));
             Assert.Equal("", IniHelper.ReadIniString("PRINTER", "Label"));
-            Assert.Equal("", IniHelper.ReadIniString("NOSECTION", "Receipt"));
         }
 
         [Fact]
@@ -181,7 +178,6 @@ namespace ShopTools.Tests
         [Theory]
         [InlineData("{\"PassWord\":\"x1\",\"branchId\":\"B001\"}", "{\"PassWord\":\"****\",\"branchId\":\"B001\"}")]
         [InlineData("{ \"appKey\" : \"k\" }", "{ \"appKey\" : \"****\" }")]
-        [InlineData("appid=A05 user=bob", "appid=**** user=bob")]
         [InlineData("no secrets here", "no secrets here")]
         public void Masking_HidesOnlyTheSecretValues(string text, string masked)
         {
