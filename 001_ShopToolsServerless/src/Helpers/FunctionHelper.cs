@@ -12,7 +12,7 @@ namespace ShopToolsServerless.Helpers
         {
             try
             {
-                // True when a network interface other than loopback or tunnel is up.
+                // True when the machine has a network connection that is up.
                 return System.Net.NetworkInformation.NetworkInterface.GetIsNetworkAvailable();
             }
             catch
