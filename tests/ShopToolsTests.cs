@@ -82,6 +82,9 @@ namespace ShopTools.Tests
                 screen.txtConsignment.Text = "RB00120261215001";
                 Assert.Empty(Click(screen.btnSearch));
                 Assert.True(screen.btnSave.Enabled);
+
+                screen.txtConsignment.Text = "RB00120261215009";
+                Assert.False(screen.btnSave.Enabled);
             }
         }
 
@@ -109,17 +112,21 @@ namespace ShopTools.Tests
         public void Unsop_CancelsTheScanOutOnceAndClearsTheBox()
         {
             using (frmUnSopShopByReceipt screen = ShowScreen("B001"))
+            using (frmUnSopShopByReceipt other = ShowScreen("B001"))
             {
-                screen.txtConsignment.Text = "RB00120261215002";
+                screen.txtConsignment.Text = other.txtConsignment.Text = "RB00120261215002";
                 Assert.Empty(Click(screen.btnSearch));
+                Assert.Empty(Click(other.btnSearch));
 
                 Assert.Equal(new[] { "frmSuccessDialog: ทำรายการสำเร็จ | ยกเลิกสแกนออกเรียบร้อย | OK" }, Click(screen.btnSave));
                 Assert.True(screen.lblScanned.Visible);
                 Assert.Equal("RB00120261215002", screen.lblLastCon.Text);
                 Assert.Equal("", screen.txtConsignment.Text);
+                Assert.False(screen.btnSave.Enabled);
 
-                screen.txtConsignment.Text = "RB00120261215002";
-                Assert.Contains("Code:409", Click(screen.btnSave).Single());
+                Assert.Contains("Code:409", Click(other.btnSave).Single());
+                Assert.Contains("Code:409", Click(other.btnSearch).Single());
+                Assert.False(other.btnSave.Enabled);
             }
         }
 

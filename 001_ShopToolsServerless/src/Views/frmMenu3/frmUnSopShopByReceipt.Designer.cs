@@ -152,6 +152,7 @@ namespace ShopToolsServerless.Views.frmMenu3
 			this.txtConsignment.Size = new global::System.Drawing.Size(374, 40);
 			this.txtConsignment.TabIndex = 284;
 			this.txtConsignment.TextAlign = global::System.Windows.Forms.HorizontalAlignment.Center;
+			this.txtConsignment.TextChanged += new global::System.EventHandler(this.txtConsignment_TextChanged);
 			// 
 			// Label2
 			// 

@@ -43,6 +43,7 @@ namespace ShopToolsServerless.Views.frmMenu3
 
 		private void btnSearch_Click (object sender, EventArgs e)
 		{
+			btnSave.Enabled = false;
 			// Only 11 to 20 characters pass, since the box caps input at 20; shorter entries never
 			// reach the service.
 			if (txtConsignment.Text.Length > 10) {
@@ -55,7 +56,8 @@ namespace ShopToolsServerless.Views.frmMenu3
 						string sCode = jRES["statusCode"].ToString();
 						string statusDesc = jRES["statusDesc"].ToString();
 						if ((sCode == "200")) {
-							// Save stays disabled until a search returns status 200.
+							// Save stays disabled until a search returns status 200, and only for the
+							// number in the box then.
 							btnSave.Enabled = true;
 						}
 						else {
@@ -101,6 +103,11 @@ namespace ShopToolsServerless.Views.frmMenu3
 			else {
 				DialogHelper.ShowDialog("WARRING", "ทำรายการไม่สำเร็จ", "กรุณาติดต่อเจ้าหน้าที่ " + "\r\n" + " ไม่ได้รับการตอบกลับจาก Server");
 			}
+		}
+
+		private void txtConsignment_TextChanged (object sender, EventArgs e)
+		{
+			btnSave.Enabled = false;
 		}
 
 		private void btnCancel_Click (object sender, EventArgs e)
