@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using WeightLibrary;
 using Xunit;
 
@@ -78,6 +80,26 @@ namespace ShopTools.Tests
                 Assert.Equal(12.345, message.ExtractMessage(apm, STX + "1234" + CR, ref isProcess));
                 Assert.Equal(12.345, message.ExtractMessage(apm, STX + "1234A" + CR, ref isProcess));
                 Assert.True(isProcess);
+            }
+        }
+
+        [Fact]
+        public void Readings_KeepTheirDecimalPointWhereTheMachineUsesADecimalComma()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                using (WeightScaleMessage message = new WeightScaleMessage())
+                {
+                    bool isProcess = false;
+                    Assert.Equal(1.234, message.ExtractMessage(new WeightScale.WeightRequest { model = WeightScale.Model.APM }, STX + "01234" + CR, ref isProcess));
+                    Assert.Equal(12.5, message.ExtractMessage(new WeightScale.WeightRequest { model = WeightScale.Model.CAS }, STX + "12.5" + CR, ref isProcess));
+                }
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
             }
         }
     }

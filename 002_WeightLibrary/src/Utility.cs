@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text;
 
 namespace WeightLibrary
@@ -46,14 +47,14 @@ namespace WeightLibrary
         }
 
         /// <summary>
-        /// Parses with the current culture, so the decimal separator follows the machine's
-        /// settings. Unparsable text gives 0.
+        /// Parses with the invariant culture, so a scale's decimal point reads the same whatever
+        /// the machine's settings. Unparsable text gives 0.
         /// </summary>
         public double ParseStringToDouble(string text)
         {
             try
             {
-                return Convert.ToDouble(text);
+                return Convert.ToDouble(text, CultureInfo.InvariantCulture);
             }
             catch (Exception)
             {
@@ -69,7 +70,7 @@ namespace WeightLibrary
         {
             try
             {
-                Convert.ToDouble(text);
+                Convert.ToDouble(text, CultureInfo.InvariantCulture);
                 return true;
             }
             catch (Exception)
