@@ -4,6 +4,9 @@ using System.Diagnostics;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Net;
+using System.Text;
+using System.Threading;
 using WinUpdate_BRIVOBEX;
 using Xunit;
 
@@ -69,6 +72,39 @@ namespace ShopTools.Tests
                 using (ZipArchive zip = ZipFile.Open(Path.Combine(release, "ShopToolsServerless_Full.zip"), ZipArchiveMode.Create))
                     zip.CreateEntry(onlyEntry);
             return new StubProcess("update_server.py", "--release \"" + release + "\"", ServerPort);
+        }
+
+        /// <summary>
+        /// Answers api/Info in the update server's place with version 3.0.0, HEAD with no length
+        /// and GET with the zip, or HTTP 500 without one, while the updater runs.
+        /// </summary>
+        private string[] RunUpdaterWithChunkedServer(byte[] zip)
+        {
+            using (HttpListener listener = new HttpListener())
+            {
+                listener.Prefixes.Add("http://127.0.0.1:" + ServerPort + "/");
+                listener.Start();
+                new Thread(() =>
+                {
+                    // GetContext throws once the listener is closed, which ends this thread.
+                    try
+                    {
+                        while (true)
+                        {
+                            HttpListenerContext context = listener.GetContext();
+                            byte[] body = context.Request.HttpMethod == "POST" ? Encoding.UTF8.GetBytes("{\"status\":{\"code\":\"01\"},\"result\":{\"app_uri\":\"http://127.0.0.1:" + ServerPort + "/release/ShopToolsServerless.zip\",\"app_version\":\"3.0.0\"}}") : zip;
+                            context.Response.SendChunked = true;
+                            if (body == null && context.Request.HttpMethod == "GET") context.Response.StatusCode = 500;
+                            else if (context.Request.HttpMethod != "HEAD") context.Response.OutputStream.Write(body, 0, body.Length);
+                            context.Response.Close();
+                        }
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }) { IsBackground = true }.Start();
+                return RunUpdater("B001", "someuser");
+            }
         }
 
         /// <summary>
@@ -180,11 +216,24 @@ namespace ShopTools.Tests
         }
 
         [Fact]
+        public void Download_WithNoLengthStartsTheNewAppAndAFailedOneKeepsTheOld()
+        {
+            string zip = Path.Combine(root, "release.zip");
+            ZipFile.CreateFromDirectory(ShopToolsBuild, zip);
+            Assert.Empty(RunUpdaterWithChunkedServer(File.ReadAllBytes(zip)));
+            Assert.Equal(new[] { "B001", "someuser" }, StartedAppArguments());
+
+            Assert.Equal(new[] { "Download File Failed" }, RunUpdaterWithChunkedServer(null));
+            Assert.True(File.Exists(Path.Combine(app, "ShopToolsServerless.exe")));
+            Assert.Contains("Download File", LogText("Update-Error"));
+        }
+
+        [Fact]
         public void ZipEntryOutsideTheFolder_IsRefused()
         {
             using (StartServer("../app-outside.txt"))
             {
-                Assert.Equal(new[] { "Extract File Failed", "Application not found." }, RunUpdater("B001", "someuser"));
+                Assert.Equal(new[] { "Extract File Failed", "Something went wrong." }, RunUpdater("B001", "someuser"));
             }
 
             Assert.False(File.Exists(Path.Combine(root, "app-outside.txt")));
@@ -197,6 +246,7 @@ namespace ShopTools.Tests
             string json = "{\"status\":{\"code\":\"01\"},\"items\":[{\"name\":\"a\"},{\"name\":\"b\"}]}";
             Assert.Equal("01", json.JsonVal("status", "code"));
             Assert.Equal("b", json.JsonVal("items", 1, "name"));
+            Assert.Equal("b", ("{\"result\":" + json + "}").JsonVal("result", "items", 1, "name"));
             Assert.Equal("", json.JsonVal("status", "missing"));
             Assert.Equal("", "not json".JsonVal("status"));
         }

@@ -119,9 +119,9 @@ namespace WinUpdate_BRIVOBEX
                         string msg = item[arg].ToString();
                         if (jsobj.GetType().ToString().Equals("System.Collections.Generic.Dictionary`2[System.String,System.Object]"))
                         {
-                            // A dictionary left by an earlier step is read directly, and the
-                            // result is turned into a string.
-                            jsobj = ((Dictionary<string, object>)(jsobj))[msg].ToString();
+                            // A dictionary left by an earlier step is read directly, so a nested
+                            // object or array stays one for the next key or index.
+                            jsobj = ((Dictionary<string, object>)(jsobj))[msg];
                         }
                         else
                         {

@@ -137,13 +137,16 @@ namespace WinUpdate_BRIVOBEX
                             {
                                 WebRequest req = WebRequest.Create(new Uri(appUpdateUri));
                                 req.Method = "HEAD";
-                                if (req.GetResponse().ContentLength > 0)
+                                WebResponse head = req.GetResponse();
+                                // -1 is a server that gives no length, which still has a zip to send.
+                                if (head.ContentLength != 0)
                                 {
                                     WebClient webClient = new WebClient();
                                     webClient.DownloadFileCompleted += new AsyncCompletedEventHandler(Completed);
                                     webClient.DownloadProgressChanged += new DownloadProgressChangedEventHandler(ProgressChanged);
                                     webClient.DownloadFileAsync(new Uri(appUpdateUri), pathFile);
                                 }
+                                head.Close();
                             }
                             catch (Exception ex)
                             {
@@ -256,6 +259,7 @@ namespace WinUpdate_BRIVOBEX
             {
                 Log.Error("Extract File", "Error", ex);
                 MessageBox.Show("Extract File Failed");
+                throw;
             }
         }
 
@@ -269,6 +273,14 @@ namespace WinUpdate_BRIVOBEX
         {
             try
             {
+                ((WebClient)sender).Dispose();
+                if (e.Cancelled || e.Error != null)
+                {
+                    Log.Error("Download File", "Error", e.Error);
+                    MessageBox.Show("Download File Failed");
+                    return;
+                }
+
                 ExtractFile();
 
                 Thread.Sleep(3000);
