@@ -257,6 +257,7 @@ namespace ShopTools.Tests
             DataTable table = "{\"items\":[{\"name\":\"a\",\"qty\":1},{\"name\":\"b\",\"qty\":2,\"extra\":3}]}".DataTable("items");
             Assert.Equal(new[] { "name", "qty" }, table.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
             Assert.Equal("b", table.Rows[1]["name"]);
+            Assert.Equal("b", "{\"result\":{\"items\":[{\"name\":\"a\"},{\"name\":\"b\"}]}}".DataTable("result", "items").Rows[1]["name"]);
             Assert.Empty("{\"items\":5}".DataTable("items").Columns);
             Assert.Equal(0, "{\"items\":5}".DataTable("missing").Rows.Count);
         }

@@ -28,9 +28,9 @@ namespace WinUpdate_BRIVOBEX
                     {
                         string msg = item[arg].ToString();
                         JavaScriptSerializer jss = new JavaScriptSerializer();
-                        // Each key re-parses the current value as JSON text, so a second key only
-                        // works when the first lookup returned a string.
-                        object obj = jss.DeserializeObject(jsobj.ToString());
+                        // The first key parses the JSON text; later keys read the object that the
+                        // one before returned.
+                        object obj = jsobj is string ? jss.DeserializeObject(jsobj.ToString()) : jsobj;
                         Dictionary<string, object> data = new Dictionary<string, object>();
                         data = (Dictionary<string, object>)(obj);
                         jsobj = data[msg];
