@@ -17,7 +17,7 @@ namespace ShopToolsServerless.Helpers
         {
             try
             {
-                string JsonRequest = urlRequest + "/" + router + "/" + method + "/" + keyword;
+                string requestUrl = urlRequest + "/" + router + "/" + method + "/" + keyword;
                 if (htParameter != null)
                 {
                     int i = 0;
@@ -25,13 +25,13 @@ namespace ShopToolsServerless.Helpers
                     {
                         // The first pair gets "?" and later pairs get "&"; a null value becomes
                         // "key=".
-                        JsonRequest = i == 0 ? JsonRequest + "?" + key?.ToString() + "=" + htParameter[key]?.ToString() : JsonRequest + "&" + key?.ToString() + "=" + htParameter[key]?.ToString();
+                        requestUrl = i == 0 ? requestUrl + "?" + key?.ToString() + "=" + htParameter[key]?.ToString() : requestUrl + "&" + key?.ToString() + "=" + htParameter[key]?.ToString();
                         i++;
                     }
                 }
 
                 HttpWebRequest Request;
-                Request = (HttpWebRequest)WebRequest.Create(JsonRequest);
+                Request = (HttpWebRequest)WebRequest.Create(requestUrl);
                 Request.AllowAutoRedirect = true;
                 Request.Accept = "application/json; charset=UTF-8";
                 Request.Method = "GET";
@@ -41,7 +41,7 @@ namespace ShopToolsServerless.Helpers
 
                 HttpWebResponse response = (HttpWebResponse)Request.GetResponse();
                 StreamReader sr = new StreamReader(response.GetResponseStream());
-                string JsonRespond = sr.ReadToEnd().ToString();
+                string JsonRespond = sr.ReadToEnd();
                 response.Close();
                 // Parses the body and reserializes it as indented JSON. A body that parses to JSON
                 // null makes ToString throw, and the catch then returns empty.
@@ -59,9 +59,9 @@ namespace ShopToolsServerless.Helpers
 
             try
             {
-                string JsonRequest = urlRequest + "/" + router + "/" + method;
+                string requestUrl = urlRequest + "/" + router + "/" + method;
                 HttpWebRequest Request;
-                Request = (HttpWebRequest)WebRequest.Create(JsonRequest);
+                Request = (HttpWebRequest)WebRequest.Create(requestUrl);
                 Request.AllowAutoRedirect = true;
                 Request.ContentType = "application/json; charset=UTF-8";
                 Request.Method = "PUT";
@@ -96,9 +96,9 @@ namespace ShopToolsServerless.Helpers
         {
             try
             {
-                string JsonRequest = urlRequest + "/" + router + "/" + method;
+                string requestUrl = urlRequest + "/" + router + "/" + method;
                 HttpWebRequest Request;
-                Request = (HttpWebRequest)WebRequest.Create(JsonRequest);
+                Request = (HttpWebRequest)WebRequest.Create(requestUrl);
                 Request.AllowAutoRedirect = true;
                 Request.ContentType = "application/json; charset=UTF-8";
                 Request.Method = "POST";

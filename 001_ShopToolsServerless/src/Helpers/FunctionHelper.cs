@@ -33,7 +33,7 @@ namespace ShopToolsServerless.Helpers
             {
                 try
                 {
-                    var obj = JToken.Parse(strInput);
+                    JToken.Parse(strInput);
                     return true;
                 }
                 catch (JsonReaderException)

@@ -12,11 +12,11 @@ namespace ShopToolsServerless.Helpers
         {
             // Resolves against the current working directory, not the exe folder, so the file is
             // looked for one level above wherever the process was started.
-            var path = Path.GetFullPath(Path.Combine(Directory.GetCurrentDirectory(), $"..\\\\{"config.ini"}"));
+            var path = Path.GetFullPath(Path.Combine(Directory.GetCurrentDirectory(), "..\\\\config.ini"));
             StringBuilder temp = new StringBuilder(255);
             // Values longer than 254 characters are cut off, and a missing key returns the empty
             // default.
-            int i = GetPrivateProfileString(Section, Key, string.Empty, temp, 255, path);
+            GetPrivateProfileString(Section, Key, string.Empty, temp, 255, path);
             return temp.ToString();
         }
     }

@@ -2,7 +2,6 @@ namespace ShopToolsServerless.frmDialog
 {
 	public partial class frmWarningDialog : global::System.Windows.Forms.Form
 	{
-		// Methods
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		protected override void Dispose(bool disposing)
 		{
@@ -79,7 +78,6 @@ namespace ShopToolsServerless.frmDialog
 			this.ResumeLayout(false);
 		}
 
-		// Fields
 		private global::System.ComponentModel.IContainer components = null;
 		internal global::System.Windows.Forms.Label lblHeader;
 		internal global::System.Windows.Forms.Label lblMessage;

@@ -2,7 +2,6 @@ namespace ShopToolsServerless.Views.frmMenu3
 {
 	public partial class frmUnSopShopByReceipt : global::System.Windows.Forms.Form
 	{
-		// Methods
 		[global::System.Diagnostics.DebuggerNonUserCode()]
 		protected override void Dispose(bool disposing)
 		{
@@ -31,7 +30,7 @@ namespace ShopToolsServerless.Views.frmMenu3
 			this.lblLastCon = new global::System.Windows.Forms.Label();
 			this.lblScanned = new global::System.Windows.Forms.Label();
 			this.btnSave = new global::System.Windows.Forms.Button();
-			this.lblServiceCharge = new global::System.Windows.Forms.Label();
+			this.lblReceiptNo = new global::System.Windows.Forms.Label();
 			this.txtConsignment = new global::System.Windows.Forms.TextBox();
 			this.Label2 = new global::System.Windows.Forms.Label();
 			this.btnSearch = new global::System.Windows.Forms.Button();
@@ -130,18 +129,18 @@ namespace ShopToolsServerless.Views.frmMenu3
 			this.btnSave.UseVisualStyleBackColor = false;
 			this.btnSave.Click += new global::System.EventHandler(this.btnSave_Click);
 			// 
-			// lblServiceCharge
+			// lblReceiptNo
 			// 
-			this.lblServiceCharge.AutoSize = true;
-			this.lblServiceCharge.BackColor = global::System.Drawing.Color.White;
-			this.lblServiceCharge.Font = new global::System.Drawing.Font("Trebuchet MS", 12f, global::System.Drawing.FontStyle.Underline, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			this.lblServiceCharge.ForeColor = global::System.Drawing.Color.Black;
-			this.lblServiceCharge.Location = new global::System.Drawing.Point(12, 54);
-			this.lblServiceCharge.Name = "lblServiceCharge";
-			this.lblServiceCharge.Size = new global::System.Drawing.Size(131, 22);
-			this.lblServiceCharge.TabIndex = 285;
-			this.lblServiceCharge.Text = "กรอก Receipt No.";
-			this.lblServiceCharge.TextAlign = global::System.Drawing.ContentAlignment.MiddleCenter;
+			this.lblReceiptNo.AutoSize = true;
+			this.lblReceiptNo.BackColor = global::System.Drawing.Color.White;
+			this.lblReceiptNo.Font = new global::System.Drawing.Font("Trebuchet MS", 12f, global::System.Drawing.FontStyle.Underline, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.lblReceiptNo.ForeColor = global::System.Drawing.Color.Black;
+			this.lblReceiptNo.Location = new global::System.Drawing.Point(12, 54);
+			this.lblReceiptNo.Name = "lblReceiptNo";
+			this.lblReceiptNo.Size = new global::System.Drawing.Size(131, 22);
+			this.lblReceiptNo.TabIndex = 285;
+			this.lblReceiptNo.Text = "กรอก Receipt No.";
+			this.lblReceiptNo.TextAlign = global::System.Drawing.ContentAlignment.MiddleCenter;
 			// 
 			// txtConsignment
 			// 
@@ -198,7 +197,7 @@ namespace ShopToolsServerless.Views.frmMenu3
 			this.Controls.Add(this.lblLastCon);
 			this.Controls.Add(this.lblScanned);
 			this.Controls.Add(this.btnSave);
-			this.Controls.Add(this.lblServiceCharge);
+			this.Controls.Add(this.lblReceiptNo);
 			this.Controls.Add(this.txtConsignment);
 			this.Controls.Add(this.Label2);
 			this.FormBorderStyle = global::System.Windows.Forms.FormBorderStyle.None;
@@ -210,7 +209,6 @@ namespace ShopToolsServerless.Views.frmMenu3
 			this.PerformLayout();
 		}
 
-		// Fields
 		private global::System.ComponentModel.IContainer components = null;
 		internal global::System.Windows.Forms.Label Label5;
 		internal global::System.Windows.Forms.Label Label13;
@@ -220,7 +218,7 @@ namespace ShopToolsServerless.Views.frmMenu3
 		internal global::System.Windows.Forms.Label lblLastCon;
 		internal global::System.Windows.Forms.Label lblScanned;
 		internal global::System.Windows.Forms.Button btnSave;
-		internal global::System.Windows.Forms.Label lblServiceCharge;
+		internal global::System.Windows.Forms.Label lblReceiptNo;
 		internal global::System.Windows.Forms.TextBox txtConsignment;
 		internal global::System.Windows.Forms.Label Label2;
 		internal global::System.Windows.Forms.Button btnSearch;
