@@ -36,7 +36,7 @@ namespace WeightLibrary
 
         public string GenRequestMessageModelAPM()
         {
-            return Convert.ToChar(TMsgConst.STX).ToString() + "W" + Convert.ToChar(TMsgConst.ETX).ToString();
+            return TMsgConst.STX.ToString() + "W" + TMsgConst.ETX.ToString();
         }
 
         #endregion
@@ -61,15 +61,15 @@ namespace WeightLibrary
             int intCr = Strings.InStr((intStx + 1), messageData, TMsgConst.CR.ToString(), CompareMethod.Text);
             if (intStx > 0 && intCr > intStx)
             {
-                var strSplit2 = messageData.Split(new char[] { TMsgConst.STX, TMsgConst.CR }).Where(x => !string.IsNullOrWhiteSpace(x)).ToList();
+                var fields = messageData.Split(new char[] { TMsgConst.STX, TMsgConst.CR }).Where(x => !string.IsNullOrWhiteSpace(x)).ToList();
                 using (Utility util = new Utility())
                 {
-                    if (util.isNumber(strSplit2.LastOrDefault()) && Strings.Len(strSplit2.LastOrDefault()) == 5)
+                    if (util.isNumber(fields.LastOrDefault()) && Strings.Len(fields.LastOrDefault()) == 5)
                     {
                         // A five-digit field gets two integer digits and three decimals, e.g.
                         // "01234" becomes "01.234", which is 1.234.
-                        string test = Strings.Left(strSplit2.LastOrDefault(), 2) + "." + Strings.Right(strSplit2.LastOrDefault(), 3);
-                        weight = util.ParseStringToDouble(test);
+                        string weightText = Strings.Left(fields.LastOrDefault(), 2) + "." + Strings.Right(fields.LastOrDefault(), 3);
+                        weight = util.ParseStringToDouble(weightText);
                     }
                     // Set for any framed reply, even when the field is rejected and weight is
                     // kept.

@@ -35,7 +35,7 @@ namespace WeightLibrary
 
         public string GenRequestMessageModelMettler()
         {
-            return Convert.ToChar(TMsgConst.STX).ToString() + "W" + Convert.ToChar(TMsgConst.ETX).ToString();
+            return TMsgConst.STX.ToString() + "W" + TMsgConst.ETX.ToString();
         }
 
         #endregion
@@ -59,13 +59,13 @@ namespace WeightLibrary
             {
                 // Splitting on both STX and CR and dropping blank parts leaves the weight as the
                 // last field.
-                var strSplit2 = messageData.Split(new char[] { TMsgConst.STX, TMsgConst.CR }).Where(x => !string.IsNullOrWhiteSpace(x)).ToList();
+                var fields = messageData.Split(new char[] { TMsgConst.STX, TMsgConst.CR }).Where(x => !string.IsNullOrWhiteSpace(x)).ToList();
 
                 using (Utility util = new Utility())
                 {
-                    if (util.isNumber(strSplit2.LastOrDefault()))
+                    if (util.isNumber(fields.LastOrDefault()))
                     {
-                        weight = util.ParseStringToDouble(strSplit2.LastOrDefault());
+                        weight = util.ParseStringToDouble(fields.LastOrDefault());
                     }
                     // Set for any framed reply, even when the field is rejected and weight is
                     // kept.

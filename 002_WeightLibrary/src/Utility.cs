@@ -82,7 +82,7 @@ namespace WeightLibrary
         public int ParseStringToInteger(string text) { try { return Convert.ToInt32(text); } catch (Exception) { return 0; } }
         public bool IsNumber(string text)
         {
-            try { double number = Convert.ToDouble(text); return true; }
+            try { Convert.ToDouble(text); return true; }
             catch { return false; }
         }
         /// <summary>
