@@ -31,8 +31,7 @@ namespace WinUpdate_BRIVOBEX
                         // The first key parses the JSON text; later keys read the object that the
                         // one before returned.
                         object obj = jsobj is string ? jss.DeserializeObject(jsobj.ToString()) : jsobj;
-                        Dictionary<string, object> data = new Dictionary<string, object>();
-                        data = (Dictionary<string, object>)(obj);
+                        Dictionary<string, object> data = (Dictionary<string, object>)obj;
                         jsobj = data[msg];
 
                         // Only an array value fills the table; for any other value the table
@@ -40,10 +39,9 @@ namespace WinUpdate_BRIVOBEX
                         if (jsobj.GetType().ToString().Equals("System.Object[]"))
                         {
                             Object[] jsonArray = (Object[])jsobj;
-                            Dictionary<string, object> dic = new Dictionary<string, object>();
                             // Columns come from the first element alone, so keys found only in
                             // later elements are not added.
-                            dic = (Dictionary<string, object>)jsonArray[0];
+                            Dictionary<string, object> dic = (Dictionary<string, object>)jsonArray[0];
                             int dicCount = dic.Count;
 
                             // Adding Columns To Data Table
@@ -59,8 +57,7 @@ namespace WinUpdate_BRIVOBEX
                             {
                                 ArrayList arylstcol = new ArrayList();
                                 ArrayList arylstrow = new ArrayList();
-                                Dictionary<string, object> dictionary = new Dictionary<string, object>();
-                                dictionary = (Dictionary<string, object>)jsonArray[i];
+                                Dictionary<string, object> dictionary = (Dictionary<string, object>)jsonArray[i];
 
                                 foreach (string key in dictionary.Keys)
                                 {
@@ -127,8 +124,7 @@ namespace WinUpdate_BRIVOBEX
                         {
                             JavaScriptSerializer jss = new JavaScriptSerializer();
                             object obj = jss.DeserializeObject(jsobj.ToString());
-                            Dictionary<string, object> data = new Dictionary<string, object>();
-                            data = (Dictionary<string, object>)(obj);
+                            Dictionary<string, object> data = (Dictionary<string, object>)obj;
                             jsobj = data[msg];
                         }
 
@@ -141,8 +137,7 @@ namespace WinUpdate_BRIVOBEX
                         if (jsobj.GetType().ToString().Equals("System.Object[]"))
                         {
                             Object[] jsonArray = (Object[])jsobj;
-                            Dictionary<string, object> dic = new Dictionary<string, object>();
-                            dic = (Dictionary<string, object>)jsonArray[msg];
+                            Dictionary<string, object> dic = (Dictionary<string, object>)jsonArray[msg];
                             JavaScriptSerializer jss = new JavaScriptSerializer();
                             // The chosen element is re-serialized so the next string key can parse
                             // it again.
@@ -152,9 +147,8 @@ namespace WinUpdate_BRIVOBEX
                 }
                 return jsobj.ToString();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ex.ToString();
                 return string.Empty;
             }
         }

@@ -102,10 +102,10 @@ namespace WinUpdate_BRIVOBEX
                     client.DefaultRequestHeaders.Add("app_key", ConfigurationManager.AppSettings["SCLAPI_APPKEY"].ToString());
 
 
-                    string user = "\r\n                    { \r\n                        \"info\": { \r\n                        \"ip\":\"\",\r\n                        \"branch\":\"" + Global.BrivobexLocation + "\",\r\n                        \"device_name\":\"\"\r\n                        }\r\n                    }";
-                    Log.Event("UpdateApp.Req", user);
+                    string requestBody = "\r\n                    { \r\n                        \"info\": { \r\n                        \"ip\":\"\",\r\n                        \"branch\":\"" + Global.BrivobexLocation + "\",\r\n                        \"device_name\":\"\"\r\n                        }\r\n                    }";
+                    Log.Event("UpdateApp.Req", requestBody);
 
-                    HttpResponseMessage response = client.PostAsync("api/Info", new StringContent(user, Encoding.UTF8, "application/json")).Result;
+                    HttpResponseMessage response = client.PostAsync("api/Info", new StringContent(requestBody, Encoding.UTF8, "application/json")).Result;
                     if (response.IsSuccessStatusCode)
                     {
                         string jsonText = response.Content.ReadAsStringAsync().Result;
@@ -208,9 +208,7 @@ namespace WinUpdate_BRIVOBEX
             {
                 EliminateApp();
 
-                string pathExtract = Path.Combine(
-                    Path.GetDirectoryName(Application.ExecutablePath)
-                    );
+                string pathExtract = Path.GetDirectoryName(Application.ExecutablePath);
 
                 string pathFile = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), zipName + ".zip");
                 string pathApp = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), appName + ".exe");
